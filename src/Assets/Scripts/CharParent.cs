@@ -16,7 +16,7 @@ public class CharParent : MonoBehaviour
 			}
 			else//新しいチャンクを用意
 			{
-				Object o = Resources.Load("Prefabs/CharChip") as GameObject;
+				Object o = Resources.Load("Prefabs/CharChip");
 				Vector3 v = new Vector3 (i * 0.01f * 8, 0.0f, 0.0f);
 				ce = GameObject.Instantiate (o) as GameObject;
 				ce.transform.parent = transform;
@@ -34,7 +34,7 @@ public class CharParent : MonoBehaviour
 	{
 		foreach(Transform child in gameObject.transform)
 		{
-			UnityEngine.Object.Destroy(child.gameObject);
+			Destroy(child.gameObject);
 		}
 	}
 }
