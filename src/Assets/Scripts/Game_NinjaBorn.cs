@@ -65,7 +65,7 @@ public class Game_NinjaBorn : MonoBehaviour
 
 		if(Game_FinishJudge.gamef == 1){//ゲーム中かの判定
 			//条件：登場人数未満で確率ヒット
-			if(ocnt < Game_NinjaBorn.ocntm && Random.value < Game_NinjaBorn.outrate)
+			if(ocnt < ocntm && Random.value < outrate)
 			{
 				//登場場所の決定
 				do{
