@@ -141,7 +141,7 @@ public class Game_FinishJudge : MonoBehaviour
 		JutsuGDraw (jutsug);
 		AnkaFChange (false);
 		//忍者情報の初期化
-		GameObject.Find ("NinjaParent").GetComponent<Game_NinjaBorn>().DestroyNinjas();
+		GameObject.Find ("NinjaParent").GetComponent<Game_NinjaBorn>().ResetNinjas();
 		//カウントダウンの初期化・スタート
 		cdown = 240;
 		GameObject.Find ("CharParent_Stage").transform.position = new Vector3 (-0.64f, 0.56f, 0.0f);
@@ -228,7 +228,7 @@ public class Game_FinishJudge : MonoBehaviour
 					btObj [0].SetActive (true);
 					soundM.bgmPlay (2, 0.5f);
 				}
-				GameObject.Find ("NinjaParent").GetComponent<Game_NinjaBorn>().DestroyNinjas();
+				GameObject.Find ("NinjaParent").GetComponent<Game_NinjaBorn>().ResetNinjas();
 				pbn = -1;
 				pbc = 105;
 				gamef = 2;
@@ -241,7 +241,7 @@ public class Game_FinishJudge : MonoBehaviour
 				GameObject.Find ("CharParent_CountD").GetComponent<CharParent> ().SetText ("+GAME OVER+", 0.75f, 0.0f, 0.75f);
 				btObj [2].SetActive (true);
 				btObj [3].SetActive (true);
-				GameObject.Find ("NinjaParent").GetComponent<Game_NinjaBorn>().DestroyNinjas();
+				GameObject.Find ("NinjaParent").GetComponent<Game_NinjaBorn>().ResetNinjas();
 				soundM.bgmPlay (3, 0.5f);
 				pbn = -1;
 				pbc = 105;

@@ -102,7 +102,7 @@ public class Game_NinjaBorn : MonoBehaviour
 	}
 
 	//全員退場
-	public void DestroyNinjas(){
+	public void ResetNinjas(){
 		for(int n = 0; n < 24;n++){
 			ninjaGO [n].GetComponent<Game_NinjaCtrl> ().NReset ();
 		}
